@@ -230,6 +230,7 @@ public class GameBaseData
 		tuijian_Rate=publicMethods.ReadIntPrefs("tuijian_Rate",0);
 		
 		ServerHost=publicMethods.ReadStringPrefs("ServerHost","http://game-server.example/");
+		TxtServiceHost=publicMethods.ReadStringPrefs("TxtServiceHost",TxtServiceHost);
 		
 		// If the saved hint string is empty or too short, the hints keep their default of 2 each.
 		InitHintAry(publicMethods.ReadStringPrefs("HintString",string.Empty));

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Welrotec.Core.Display;
 using Welrotec.Core.Events;
-using Welrotec.Core.Tools;
 using Welrotec.Core.Fonts;
 /*********这个类用来帮助场景－里面有介绍－－这个就用来显示＊＊＊＊＊＊＊＊*****/
 

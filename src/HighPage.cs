@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Welrotec.Core.Display;
 using Welrotec.Core.Events;
-using Welrotec.Core.Tools;
 using Welrotec.Core.Fonts;
 /********这个类来显示第二个菜单界面，你可以看到好的成绩，还可以更多的游戏********/
 

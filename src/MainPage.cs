@@ -146,7 +146,7 @@ public class MainPage : PageInterface
 			
 			Hashtable paraHash = new Hashtable ();
 			paraHash.Add ("addNum", addNum );
-			ScoreNum.TweenToNumber (_score - BeforeScore, paraHash); 
+			ScoreNum.TweenToNumber (_score, paraHash); 
 			if( _score > highScores )
 			{ 
 			

@@ -4,7 +4,6 @@ using Welrotec.Core.Display;
 using Welrotec.Core.Events;
 using Welrotec.Core.Fonts;
 using WelrotecLib.Sounds;
-using WelrotecLib.Utils;
 using System;
 using LitJson;
 

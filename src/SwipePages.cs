@@ -119,7 +119,7 @@ public class SwipePages : AdapteInterface
         }
         else if (type.Equals("prev"))
         {
-            uTween.MoveTo(roadParent, iTween.Hash("x", CoordinateSystem.Flash_DesignWidth, "time", 0.5f, "oncompletetarget",this.gameObject, "oncomplete", "ChangePageComplete"));
+            uTween.MoveTo(roadParent, uTween.Hash("x", CoordinateSystem.Flash_DesignWidth, "time", 0.5f, "oncompletetarget",this.gameObject, "oncomplete", "ChangePageComplete"));
         }
     }
     /// <summary>

@@ -33,7 +33,7 @@ public class UpdateView : DisplayObjectContainer {
         Http.transform.parent = this.transform;
         Http.addEventListener(UHttp.EVENT_HTTP_LOCDCOMPLTE, loadCompletedHandle);
         Http.addEventListener(UHttp.EVENT_HTTP_ERROR, loadErrorHandle);
-        Http.Read(GameData.getInstance().config_json_name, UHttp.json, false, false, Constant.TxtServiceHost + GameData.getInstance().ConfigFilePath);
+        Http.Read(GameData.getInstance().config_json_name, UHttp.json, false, false, GameData.getInstance().TxtServiceHost + GameData.getInstance().ConfigFilePath);
 	}
     public void loadCompletedHandle(Event C_Data) {
         this.stage.mouseChildren = true;

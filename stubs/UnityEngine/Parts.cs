@@ -1,0 +1,36 @@
+// Stand-in for the Unity engine: not the engine, only the part of it that the game's scripts call.
+// There is no renderer and no audio device: a renderer only keeps its settings, and a sound played
+// is printed as a line.
+using System;
+
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		public string sortingLayerName = "Default";
+		public int sortingOrder;
+		public bool enabled = true;
+	}
+
+	public class BoxCollider2D : Component
+	{
+		public Vector2 size = new Vector2(1, 1);
+	}
+
+	public class AudioClip : Object
+	{
+	}
+
+	public class AudioSource : Component
+	{
+		public bool mute;
+
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1)
+		{
+			if (!mute)
+			{
+				Console.WriteLine("sound: " + (clip == null ? "none" : clip.name));
+			}
+		}
+	}
+}
