@@ -57,6 +57,7 @@ public class Popup : WindowsBase {
                 Hashtable tmpHash = new Hashtable();
                 tmpHash.Add("title_id", tmppara.title_id);
                 tmpHash.Add("ButtonName", tmppara.ButtonName);
+                tmpTop.Popup_Root = this;
                 tmpTop.init(tmpHash);
                 ObjAry.Add(tmpTop);
             }

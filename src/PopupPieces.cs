@@ -46,10 +46,6 @@ public class PopupPiece : DisplayObjectContainer
 			Title.gotoAndStop((int)hash["title_id"]);
 		}
 		ButtonName = hash["ButtonName"] as string;
-		if (Popup_Root == null)
-		{
-			Popup_Root = parent as Popup;
-		}
 		foreach (Transform child in transform)
 		{
 			SimpleButton button = child.GetComponent<SimpleButton>();
