@@ -118,7 +118,7 @@ public class MultMsgTip : DisplayObjectContainer
 		timer.addEventListener(TimerEvent.TIMER_COMPLETE,FrameCompleted);
         // Frame 2 is chosen because it does not call Show, so init goes straight to the hidden
         // state with no animation.
-        this.gotoAndStop(1, true);
+        this.gotoAndStop(2, true);
         this.Hide(0);
 	}
     /// <summary>
