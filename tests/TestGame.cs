@@ -25,7 +25,7 @@ public static class TestGame
 		typeof(GameData).GetField("single", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		if (!keepPrefs)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "game-test.prefs");
+			string path = Path.Combine(Path.GetTempPath(), "game-test-" + Environment.ProcessId + ".prefs");
 			File.Delete(path);
 			PlayerPrefs.FilePath = path;
 		}
