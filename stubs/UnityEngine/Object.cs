@@ -262,7 +262,7 @@ namespace UnityEngine
 			this.routine = routine;
 		}
 
-		/// <summary>Resumes the routine when its wait is over; false once it has ended.</summary>
+		/// <summary>Resumes the routine when its wait is over; done once it has ended.</summary>
 		internal void Step()
 		{
 			if (Time.time + 0.0001f < resumeAt)
