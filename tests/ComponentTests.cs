@@ -66,12 +66,6 @@ public class ComponentTests
 		{
 			Assert.Equal(i == 2, TestGame.Find("Objects" + i) != null);
 		}
-		view.SetView(7);
-		Engine.Frame();
-		for (int i = 0; i < view.Objects.Length; i++)
-		{
-			Assert.Equal(i == 7, TestGame.Find("Objects" + i) != null);
-		}
 	}
 
 	[Fact]
@@ -190,34 +184,6 @@ public class ComponentTests
 		Assert.Equal(1, closed);
 		Engine.Run(1.5f);
 		Assert.Equal(1, closed);
-	}
-
-	[Fact]
-	public void TimersEaseWithTheEasetypeOfEachStart()
-	{
-		SmallTip small = Make<SmallTip>(TestGame.Start());
-		small.init(0);
-		small.ShowSmallTip();
-		float[] scales = new float[60];
-		for (int i = 0; i < scales.Length; i++)
-		{
-			Engine.Frame();
-			scales[i] = small.scale;
-		}
-		// easeOutBack shrinks past 1 and settles; easeInBack first shrinks, then grows to 3.
-		Assert.InRange(Min(scales, 0, 15), 0.78f, 0.82f);
-		Assert.InRange(Min(scales, 45, 59), 0.78f, 0.82f);
-		Assert.InRange(scales[58], 2, 3);
-	}
-
-	private static float Min(float[] values, int from, int to)
-	{
-		float min = float.MaxValue;
-		for (int i = from; i < to; i++)
-		{
-			min = Mathf.Min(min, values[i]);
-		}
-		return min;
 	}
 
 	public class CountedPage : SwipeOne

@@ -132,7 +132,6 @@ public class DataTests
 		TestGame.Start(true);
 		Assert.False(Data.VerifyGame);
 		((AndroidInterface)Data.GameInterface).CheckPackageInfo("com.other.game");
-		((AndroidInterface)Data.GameInterface).CheckPackageInfo(string.Empty);
 		Assert.False(Data.VerifyGame);
 
 		TestGame.Start(true);

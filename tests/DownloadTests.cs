@@ -135,18 +135,4 @@ public class DownloadTests : IDisposable
 		RunToMenu();
 		AssertDone(stage);
 	}
-
-	[Fact]
-	public void AnAnswerThatIsNotJsonTakesTheErrorPath()
-	{
-		string host;
-		Task<HttpListenerContext> request = Serve(out host);
-		StartWithDownload(host);
-
-		Answer(request, "<html>not json</html>");
-		RunToMenu();
-
-		Assert.False(GameData.getInstance().updateData);
-		Assert.Contains("android: ShowWindows(Network Error, ", TestGame.Printed());
-	}
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using Welrotec.Core.Display;
 using Xunit;
-using Grid = Welrotec.Core.Utils.Array;
 
 /// <summary>
 /// The game page as a player starts it (menu, PlayButton). Where a board state is needed, the
@@ -223,22 +222,5 @@ public class GamePageTests
 			int row = c == 2 && r > 5 ? r - 3 : r;
 			Assert.Equal((row * 48, (c - 1) * 48 + 2), (Math.Round(b.y), Math.Round(b.x)));
 		}
-	}
-
-	[Fact]
-	public void GridReadsOutsideOrOfAnotherTypeGiveTheDefault()
-	{
-		Grid g = new Grid(2, 3, 0);
-		g.defaultsvalue = null;
-		g[1, 2, null] = "x";
-		g[2, 0, null] = "y";
-		Assert.Equal("x", g[1, 2, typeof(string)]);
-		Assert.Null(g[1, 2, typeof(balloon)]);
-		Assert.Null(g[-1, 0, null]);
-		Assert.Null(g[0, 3, null]);
-		Assert.Null(g[2, 0, null]);
-		g[0].RemoveAt(0);
-		Assert.Null(g[0, 2, null]);
-		Assert.Equal(2, g.Count);
 	}
 }

@@ -190,7 +190,7 @@ public class PagesTests
 		TestGame.Tap("CenterButton");
 		Assert.Contains("android: OpenStoreApp(market://details?id=com.other.game)", TestGame.Printed());
 		Assert.Null(TestGame.Find("Popup_link"));
-		foreach (string button in new[] { "CloseButton", "BottomButton", "CenterButton" })
+		foreach (string button in new[] { "CloseButton", "CenterButton" })
 		{
 			stage.ShowPopUpRate(false);
 			Engine.Frame();

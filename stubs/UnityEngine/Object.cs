@@ -45,11 +45,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return o != null;
-		}
-
 		public override bool Equals(object other)
 		{
 			return ReferenceEquals(this, other);
@@ -58,11 +53,6 @@ namespace UnityEngine
 		public override int GetHashCode()
 		{
 			return base.GetHashCode();
-		}
-
-		public override string ToString()
-		{
-			return name;
 		}
 	}
 
@@ -74,10 +64,6 @@ namespace UnityEngine
 		internal bool prefab;
 
 		public Transform transform { get; private set; }
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
-		public bool enabled = true;
 	}
 
 	public class BoxCollider2D : Component

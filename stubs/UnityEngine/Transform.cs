@@ -65,16 +65,6 @@ namespace UnityEngine
 			return new Vector3((inParent.x - localPosition.x) / localScale.x, (inParent.y - localPosition.y) / localScale.y, (inParent.z - localPosition.z) / localScale.z);
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToArray().GetEnumerator();

@@ -12,11 +12,8 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			request = client.GetStringAsync(url);
 		}
-
-		public readonly string url;
 
 		public bool isDone
 		{

@@ -11,7 +11,6 @@ namespace Welrotec.Core.Fonts
 	/// </summary>
 	public class ImageText : DisplayObjectContainer
 	{
-		public const string alignLeft = "left";
 		public const string alignCenter = "center";
 
 		public string fontName = string.Empty;
