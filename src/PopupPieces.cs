@@ -96,10 +96,13 @@ public class winButtomButton : PopupPiece
 	}
 }
 
-/// <summary>The picture of the recommended game: the icon that GameData.tujian_icon names.</summary>
+/// <summary>
+/// The picture of the recommended game: loads the icon that GameData.tujian_icon names from the
+/// image host and shows it on its renderer. A failed download leaves it blank.
+/// </summary>
 public class winImageload : PopupPiece
 {
-	public string iconUrl;
+	private WWW iconLoad;
 
 	public winImageload() : base(120)
 	{
@@ -107,7 +110,21 @@ public class winImageload : PopupPiece
 
 	public void init(Hashtable hash)
 	{
-		iconUrl = GameData.getInstance().tujian_icon;
+		GameData data = GameData.getInstance();
+		iconLoad = new WWW(data.ImageServiceHost + data.ImagesFilePath + data.tujian_icon);
+		StartCoroutine("LoadIcon");
 		base.init(hash);
+	}
+
+	private IEnumerator LoadIcon()
+	{
+		while (!iconLoad.isDone)
+		{
+			yield return null;
+		}
+		if (iconLoad.error == null)
+		{
+			renderer.material.mainTexture = iconLoad.texture;
+		}
 	}
 }

@@ -17,7 +17,7 @@ public class DownloadTests : IDisposable
 {
 	private HttpListener server;
 
-	private static int FreePort()
+	internal static int FreePort()
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();

@@ -1,4 +1,7 @@
 using System;
+using System.Diagnostics;
+using System.Net;
+using System.Threading.Tasks;
 using UnityEngine;
 using Welrotec.Core.Display;
 using Xunit;
@@ -187,6 +190,10 @@ public class PagesTests
 	public void PopupButtonsCloseItAndActOnTheChoice()
 	{
 		GameStage stage = Start(0, Recommend);
+		// Nothing answers at the start's image host: the download fails and the piece stays blank.
+		System.Threading.Thread.Sleep(300);
+		Engine.Frame();
+		Assert.Null(TestGame.Get<winImageload>("winImageload_link").renderer.material.mainTexture);
 		TestGame.Tap("CenterButton");
 		Assert.Contains("android: OpenStoreApp(market://details?id=com.other.game)", TestGame.Printed());
 		Assert.Null(TestGame.Find("Popup_link"));
@@ -201,6 +208,26 @@ public class PagesTests
 			Assert.Equal(rate ? 1 : 0, GameData.getInstance().Rated);
 			Assert.Equal(rate, TestGame.Printed().Contains("android: OpenStoreApp(market://details?id=com.ZenveRel.BubbleBuster)"));
 		}
+
+		string host = "http://127.0.0.1:" + DownloadTests.FreePort() + "/";
+		using HttpListener server = new HttpListener();
+		server.Prefixes.Add(host);
+		server.Start();
+		Task<HttpListenerContext> request = server.GetContextAsync();
+		GameData.getInstance().ImageServiceHost = host;
+		stage.showTuijianApp(false);
+		Assert.True(request.Wait(TimeSpan.FromSeconds(10)), "the icon was not asked for");
+		Assert.Equal("/GameConfig/BasketballToss/icon.png", request.Result.Request.Url.AbsolutePath);
+		byte[] icon = { 137, 80, 78, 71, 1, 2, 3 };
+		request.Result.Response.OutputStream.Write(icon, 0, icon.Length);
+		request.Result.Response.Close();
+		Renderer picture = TestGame.Get<winImageload>("winImageload_link").renderer;
+		Stopwatch clock = Stopwatch.StartNew();
+		while (picture.material.mainTexture == null && clock.Elapsed.TotalSeconds < 10)
+		{
+			Engine.Frame();
+		}
+		Assert.Equal(icon, picture.material.mainTexture.bytes);
 		TestGame.Start(true, () => UnityEngine.Random.InitState(1));
 		Assert.Equal(1, GameData.getInstance().Rated);
 		Assert.Null(TestGame.Find("CloseButton"));

@@ -35,6 +35,8 @@ public static class TestGame
 		}
 		Output = new StringWriter();
 		Console.SetOut(Output);
+		// Icons come from this machine, where nothing answers unless a test serves them.
+		GameData.getInstance().ImageServiceHost = "http://127.0.0.1:1/";
 		if (beforeStart != null)
 		{
 			beforeStart();
