@@ -51,7 +51,7 @@ public class DownloadTests : IDisposable
 		return server.GetContextAsync();
 	}
 
-	private static HttpListenerContext Answer(Task<HttpListenerContext> request, string body)
+	internal static HttpListenerContext Answer(Task<HttpListenerContext> request, string body)
 	{
 		Assert.True(request.Wait(TimeSpan.FromSeconds(10)), "no request came");
 		HttpListenerContext context = request.Result;

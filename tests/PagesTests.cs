@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Net;
+using System.Text;
 using System.Threading.Tasks;
 using UnityEngine;
 using Welrotec.Core.Display;
@@ -216,18 +217,15 @@ public class PagesTests
 		Task<HttpListenerContext> request = server.GetContextAsync();
 		GameData.getInstance().ImageServiceHost = host;
 		stage.showTuijianApp(false);
-		Assert.True(request.Wait(TimeSpan.FromSeconds(10)), "the icon was not asked for");
-		Assert.Equal("/GameConfig/BasketballToss/icon.png", request.Result.Request.Url.AbsolutePath);
-		byte[] icon = { 137, 80, 78, 71, 1, 2, 3 };
-		request.Result.Response.OutputStream.Write(icon, 0, icon.Length);
-		request.Result.Response.Close();
+		HttpListenerContext context = DownloadTests.Answer(request, "PNG icon");
+		Assert.Equal("/GameConfig/BasketballToss/icon.png", context.Request.Url.AbsolutePath);
 		Renderer picture = TestGame.Get<winImageload>("winImageload_link").renderer;
 		Stopwatch clock = Stopwatch.StartNew();
 		while (picture.material.mainTexture == null && clock.Elapsed.TotalSeconds < 10)
 		{
 			Engine.Frame();
 		}
-		Assert.Equal(icon, picture.material.mainTexture.bytes);
+		Assert.Equal(Encoding.UTF8.GetBytes("PNG icon"), picture.material.mainTexture.bytes);
 		TestGame.Start(true, () => UnityEngine.Random.InitState(1));
 		Assert.Equal(1, GameData.getInstance().Rated);
 		Assert.Null(TestGame.Find("CloseButton"));
