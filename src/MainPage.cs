@@ -695,7 +695,7 @@ public class MainPage : PageInterface
 	{
 		tempScore = 0; 
 		
-		if( PausedWin_Object != null && GameOver_Object != null && LevelUp_Object != null )
+		if( PausedWin_Object != null || GameOver_Object != null || LevelUp_Object != null )
 		{
 			return;
 		} 
@@ -1588,8 +1588,8 @@ public class MainPage : PageInterface
 
 				( particlesOnStage[i] as prize).ymov = ( particlesOnStage[i] as prize).ymov + 0.5f;
 				// Fish fly up at -5 and fall with gravity of 0.5 per frame, and are destroyed
-				// below y 450.
-				if (( particlesOnStage[i] as prize).y > 450)
+				// below y 800.
+				if (( particlesOnStage[i] as prize).y > 800)
 				{ 
 					(  particlesOnStage[i] as prize).Dispose();
 					particlesOnStage.RemoveAt(i);

@@ -122,13 +122,14 @@ public class MultMsgTip : DisplayObjectContainer
         this.Hide(0);
 	}
     /// <summary>
-    /// Frame is 1-based. Asking for the frame already shown does nothing, so it neither re-shows
-    /// nor restarts the animation. Frame 2 (the level display) only changes visibility, and
-    /// setLevelInfo calls Show itself after it sets the number.
+    /// Frame is 1-based. Asking for the frame already on screen does nothing, so it neither
+    /// re-shows nor restarts the animation; once the tip is hidden, the same frame shows again.
+    /// Frame 2 (the level display) only changes visibility, and setLevelInfo calls Show itself
+    /// after it sets the number.
     /// </summary>
     public void gotoAndStop(int frame, bool hide = true, bool needHideEvent = false)
     {
-        if (this.frame == frame)
+        if (this.frame == frame && visible)
         {
             return;
         }

@@ -103,6 +103,13 @@ public class ComponentTests
 		Engine.Run(0.2f);
 		Assert.Null(TestGame.Find("MultMsgTip"));
 		Assert.Equal(1, hidden);
+		// Once hidden the same message shows again; a hide at once mid-show pauses its timer too.
+		tip.gotoAndStop(3);
+		Engine.Frame();
+		Assert.InRange(tip.scale, 0.01f, 0.99f);
+		tip.Hide(0);
+		Engine.Run(2.5f);
+		Assert.Null(TestGame.Find("MultMsgTip"));
 
 		tip.setLevelInfo(7, false);
 		Engine.Run(0.5f);
