@@ -302,7 +302,7 @@ public class MainPage : PageInterface
 		// The high score is saved on pause because a pause can lead back to the menu.
 		GameData.getInstance().saveHighSore( GameData.getInstance().scoreMode_Index , score , true );
 		
-		PausedWin_Object = ( PausedWin ) ( UnityEngine.Object.Instantiate( PausedWin_link ) );
+		PausedWin_Object = UnityEngine.Object.Instantiate( PausedWin_link );
 		addChild (PausedWin_Object , false);
 		PausedWin_Object.init( level ); 
 	}
@@ -550,7 +550,7 @@ public class MainPage : PageInterface
 
 	private void showBubble(string Type, int Num = 0)
 	{
-		bubble Bubble = (bubble)(UnityEngine.Object.Instantiate( bubble_link )); 
+		bubble Bubble = UnityEngine.Object.Instantiate( bubble_link ); 
 		addChild(Bubble, true); 
 
 		Bubble.init();
@@ -585,7 +585,7 @@ public class MainPage : PageInterface
 
 				else
 				{
-					cBalloon = (balloon)(UnityEngine.Object.Instantiate( balloon_link ));
+					cBalloon = UnityEngine.Object.Instantiate( balloon_link );
 					board.addChild(cBalloon, true);
 					cBalloon.name = "balloon" + depth;
 					depth ++;
@@ -669,7 +669,7 @@ public class MainPage : PageInterface
 			// A preset row of 100 means this column gets no fish.
 			if (cRow != 100)
 			{
-				prize newPrize = (prize)(UnityEngine.Object.Instantiate( prize_link ));
+				prize newPrize = UnityEngine.Object.Instantiate( prize_link );
 				board.addChild(newPrize, true);
 				newPrize.name = "prize" + prizedepth;
 				prizedepth ++;
@@ -1184,8 +1184,8 @@ public class MainPage : PageInterface
 		{
 			if (i < boardOnStage.Count)
 			{
-				(boardOnStage[i] as ArrayList).RemoveAt(cCol); 
-				(prizeOnStage[i] as ArrayList).RemoveAt(cCol);
+				boardOnStage[i].RemoveAt(cCol); 
+				prizeOnStage[i].RemoveAt(cCol);
 			}
 		}
 
@@ -1385,7 +1385,7 @@ public class MainPage : PageInterface
 		int cController = 0;
 		for (int i = 0; i < boardOnStage.Count; i ++)
 		{
-			for (int j = 0; j < (boardOnStage[i] as ArrayList).Count; j ++)
+			for (int j = 0; j < boardOnStage[i].Count; j ++)
 			{
 				var cTile = boardOnStage[i, j, null];
 				if (cTile is balloon)
@@ -1627,7 +1627,7 @@ public class MainPage : PageInterface
 	 
 	private void spawnStar( float sx , float sy)
 	{
-		star newStar = (star)(UnityEngine.Object.Instantiate( star_link ));
+		star newStar = UnityEngine.Object.Instantiate( star_link );
 		starHoot.addChild(newStar, true);
 		newStar.x = sx;
 		newStar.y = sy;
@@ -1653,7 +1653,7 @@ public class MainPage : PageInterface
 	//---------------------------------------
 	private void popScore(float xx,float yy,int tmpscore)
 	{
-		PopScoreStyle tempPopScore = (PopScoreStyle)(UnityEngine.Object.Instantiate( PopScoreStyle_link ));
+		PopScoreStyle tempPopScore = UnityEngine.Object.Instantiate( PopScoreStyle_link );
 		addChild( tempPopScore , true );
 		tempPopScore.x = xx + board.x;
 		tempPopScore.y = yy + board.y - 20;
@@ -1668,7 +1668,7 @@ public class MainPage : PageInterface
 	//---------------------------------------
 	private void showPerfectWin()
 	{
-		SmallTip smallTip=(SmallTip)(UnityEngine.Object.Instantiate( SmallTip_link ));
+		SmallTip smallTip=UnityEngine.Object.Instantiate( SmallTip_link );
 		addChild( smallTip , false );
 		smallTip.init(0);
 		
@@ -1688,8 +1688,8 @@ public class MainPage : PageInterface
 		print ("closePerfecthandle");
 		// 25 timers fire with delays from 4.8 s down to 0 s in steps of 0.2 s. Each pays 6 to 11
 		// points, 150 to 275 in total, and the last one starts the next level.
-		int cController = (int)(25);
-		_bonusCount = (int)(cController);
+		int cController = 25;
+		_bonusCount = cController;
 		while (cController -- > 0)
 		{
 			Welrotec.Core.Utils.Timer newTimer = stage.GetObject().gameObject.AddComponent<Welrotec.Core.Utils.Timer>();
@@ -1714,11 +1714,11 @@ public class MainPage : PageInterface
 		objectTimer = null;
 		
 		Sound.PlaySound(GameConfig.GoldClip);
-		int getscore = (int)(6 + (UnityEngine.Random.Range(0, 6)));
+		int getscore = 6 + UnityEngine.Random.Range(0, 6);
 		score += getscore;
-		float tmpx = (float)(50 + (UnityEngine.Random.Range(0 , 380)));
-		float tmpy = (float)(400 + (UnityEngine.Random.Range(0 ,260)));
-		showNumTip((int)(getscore), tmpx, tmpy );
+		float tmpx = 50 + UnityEngine.Random.Range(0 , 380);
+		float tmpy = 400 + UnityEngine.Random.Range(0 ,260);
+		showNumTip(getscore, tmpx, tmpy );
 	 
 		_bonusCount --; 
 		if(_bonusCount <= 0 )
@@ -1732,7 +1732,7 @@ public class MainPage : PageInterface
 	/// </summary>
 	private void showNumTip( int num , float xx , float yy )
 	{
-		mcTip Tip = (mcTip)(UnityEngine.Object.Instantiate(mcTip_link));
+		mcTip Tip = UnityEngine.Object.Instantiate(mcTip_link);
 		addChild(Tip, true);
 		Tip.init();
 		Tip.setData(num, xx, yy);
@@ -1749,7 +1749,7 @@ public class MainPage : PageInterface
 		PausedBtn.alpha = 0.6f;
 		PausedBtn.mouseEnabled = false;
 		
-		LevelUp_Object=(LevelUp)(UnityEngine.Object.Instantiate( LevelUp_link ));
+		LevelUp_Object=UnityEngine.Object.Instantiate( LevelUp_link );
 		addChild( LevelUp_Object , false );
 		LevelUp_Object.init( level ); 
     }
@@ -1786,7 +1786,7 @@ public class MainPage : PageInterface
 		PausedBtn.alpha = 0.6f;
 		PausedBtn.mouseEnabled = false;
 		
-		GameOver_Object=(GameOver)(UnityEngine.Object.Instantiate( GameOver_link ));
+		GameOver_Object=UnityEngine.Object.Instantiate( GameOver_link );
 		addChild( GameOver_Object , false );
 		GameOver_Object.init( level ); 
     }
@@ -1822,7 +1822,7 @@ public class MainPage : PageInterface
 
 		for (var i=0; i < boardOnStage.Count; i ++)
 		{
-			for (var j=0; j < (boardOnStage[i] as ArrayList).Count; j ++)
+			for (var j=0; j < boardOnStage[i].Count; j ++)
 			{
 				balloon cBalloon = boardOnStage[i, j, typeof(balloon)] as balloon;
 				if (cBalloon != null)

@@ -31,11 +31,11 @@ public class MultipleView : Sprite
         {
             if (this.Index == i)
             {
-                (Objects.GetValue(i) as GameObject).SetActive(true);
+                Objects[i].SetActive(true);
             }
             else
             {
-                (Objects.GetValue(i) as GameObject).SetActive(false);
+                Objects[i].SetActive(false);
             }
         }
     }

@@ -19,7 +19,7 @@ public class PopScoreStyle : DisplayObjectContainer
 	/// <summary>Shows the score, moved by xx, yy from the place the page gave.</summary>
 	public void init(int score, float xx, float yy)
 	{
-		NumObject = (GameScoreScript)UnityEngine.Object.Instantiate(Num_link);
+		NumObject = UnityEngine.Object.Instantiate(Num_link);
 		addChild(NumObject, true);
 		NumObject.init();
 		NumObject.setNumber(score);

@@ -37,7 +37,7 @@ public class Popup : WindowsBase {
             poppara tmppara = popAry[i] as poppara;
             if (tmppara.type == 0)
             {
-                wintop tmpTop = (wintop)Instantiate(wintop_link);
+                wintop tmpTop = Instantiate(wintop_link);
                 this.addChild(tmpTop, true);
                 tmpTop.y = init_y;
                 // init_y adds up the heights, so each piece starts where the one above it ends.
@@ -50,7 +50,7 @@ public class Popup : WindowsBase {
             }
             else if (tmppara.type == 1)
             {
-                wintopMess tmpTop = (wintopMess)Instantiate(wintopMess_link);
+                wintopMess tmpTop = Instantiate(wintopMess_link);
                 this.addChild(tmpTop, true);
                 tmpTop.y = init_y;
                 init_y = init_y + tmpTop.height;
@@ -63,7 +63,7 @@ public class Popup : WindowsBase {
             }
             else if (tmppara.type == 2)
             {
-                wincenterbutton tmpTop = (wincenterbutton)Instantiate(this.wincenterbutton_link);
+                wincenterbutton tmpTop = Instantiate(this.wincenterbutton_link);
                 this.addChild(tmpTop, true);
                 tmpTop.y = init_y;
                 init_y = init_y + tmpTop.height;
@@ -78,7 +78,7 @@ public class Popup : WindowsBase {
             }
             else if (tmppara.type == 3)
             {
-                winButtomButton tmpTop = (winButtomButton)Instantiate(this.winButtomButton_link);
+                winButtomButton tmpTop = Instantiate(this.winButtomButton_link);
                 this.addChild(tmpTop, true);
                 tmpTop.y = init_y;
                 init_y = init_y + tmpTop.height;
@@ -91,7 +91,7 @@ public class Popup : WindowsBase {
             }
             else if (tmppara.type == 4)
             {
-                winImageload tmpTop = (winImageload)Instantiate(this.winImageload_link);
+                winImageload tmpTop = Instantiate(this.winImageload_link);
                 this.addChild(tmpTop, true);
                 // This piece alone is offset by the parent's y.
                 tmpTop.y = parent.y + init_y;

@@ -43,7 +43,7 @@ public class SmallTip : DisplayObjectContainer {
         AnimShow = Fade_fromBigToNormal;
         AnimHide = Fade_fromNormalToBig;
         // Index must be a valid position in tips_link.
-        tipObject = (DisplayObject)Instantiate(tips_link[Index]);
+        tipObject = Instantiate(tips_link[Index]);
         addChild(tipObject, true);
         tipObject.x = 0;
         tipObject.y = 0;

@@ -104,7 +104,7 @@ public class SwipePages : AdapteInterface
         // empty pagesLink makes the instantiate below fail.
         this.prevEnable = ((this.curPageNum > 1) ? true : false);
         this.nextEnable = ((this.curPageNum < this.totalPage) ? true : false);
-        SwipeOne tmpObject = (SwipeOne)Instantiate(this.pagesLink[this.curPageNum - 1]);
+        SwipeOne tmpObject = Instantiate(this.pagesLink[this.curPageNum - 1]);
         curentpageObject.addChild(tmpObject, true);
         ReflectionHolder.doReflection(null,tmpObject,null,"Init",null);
         this.flipPrev.gameObject.SetActive(this.prevEnable);

@@ -23,7 +23,7 @@ public class UpdateView : DisplayObjectContainer {
 	{
         addChild(Bg, false);
         addChild(UpdateTxt, false);
-        Loading_object = (LoadView)Instantiate(Loading_Link);
+        Loading_object = Instantiate(Loading_Link);
         addChild(Loading_object, false);
         Loading_object.init(0f,-100f);
         // Stops clicks on stage children while the request is in flight. Both handlers below turn

@@ -74,7 +74,7 @@ public class bubble : DisplayObjectContainer {
 			ht.Add("align",ImageText.alignCenter);
 			txtobject.Init("font1","Level",ht);
 			
-			GameScoreScript txtbottom = (GameScoreScript)UnityEngine.Object.Instantiate(Num_link);
+			GameScoreScript txtbottom = UnityEngine.Object.Instantiate(Num_link);
 			addChild(txtbottom);
 			txtbottom.x = 0;
 			txtbottom.y = 20;
@@ -83,14 +83,14 @@ public class bubble : DisplayObjectContainer {
 		}
 		else if(type == "superpop")
 		{
-			DisplayObject txt8 = (DisplayObject)UnityEngine.Object.Instantiate(superPop_link);
+			DisplayObject txt8 = UnityEngine.Object.Instantiate(superPop_link);
 			addChild(txt8);
 			txt8.x = 0;
 			txt8.y = 0;
 		}
 		else if(type == "complete")
 		{
-			DisplayObject txt9 = (DisplayObject)UnityEngine.Object.Instantiate(Completed_link);
+			DisplayObject txt9 = UnityEngine.Object.Instantiate(Completed_link);
 			addChild(txt9);
 			txt9.x = 0;
 			txt9.y = 0;

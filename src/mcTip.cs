@@ -28,7 +28,7 @@ public class mcTip :DisplayObjectContainer
 		dx = Mathf.Sin(UnityEngine.Random.Range(0f,360f)*Mathf.PI/180)*2;
 		dy = -25;
 		
-		NumObject = (GameScoreScript)UnityEngine.Object.Instantiate(Num_link);
+		NumObject = UnityEngine.Object.Instantiate(Num_link);
 		addChild(NumObject);
 		NumObject.x = 0;
 		NumObject.y = 0;

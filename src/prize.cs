@@ -55,7 +55,7 @@ public class prize :DisplayObjectContainer
 			prizesObject = null;
 		}
 		// type is 1-based, so type 1 uses prizes_link[0].
-		prizesObject = (DisplayObject)UnityEngine.Object.Instantiate(prizes_link[type-1]);
+		prizesObject = UnityEngine.Object.Instantiate(prizes_link[type-1]);
 		addChild(prizesObject);
 		prizesObject.x = 0;
 		prizesObject.y = 0;

@@ -29,7 +29,7 @@ public class star :DisplayObjectContainer
 	}
 	public void init()
 	{
-		starMcObject = (MovieClip)UnityEngine.Object.Instantiate(starMc_link);
+		starMcObject = UnityEngine.Object.Instantiate(starMc_link);
 		addChild(starMcObject);
 		starMcObject.x = 0;
 		starMcObject.y = 0;
