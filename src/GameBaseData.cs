@@ -143,30 +143,18 @@ public class GameBaseData
 			CoordinateSystem.Unity_Clip_Width = CoordinateSystem.Unity_DesignWidth = 8;
 			CoordinateSystem.Unity_Clip_Height = CoordinateSystem.Unity_DesignHeight = 4.80f;
 			
-			float w1 = 800;
-			CoordinateSystem.Flash_DesignWidth = w1;
-			CoordinateSystem.Flash_Clip_width = w1;
-			ScreenAdaptation.width = w1;
+			ScreenAdaptation.width = CoordinateSystem.Flash_Clip_width = CoordinateSystem.Flash_DesignWidth = 800;
 			
-			float h1 = 480;
-			CoordinateSystem.Flash_DesignHeight = h1;
-			CoordinateSystem.Flash_Clip_height = h1;
-			ScreenAdaptation.height = h1;
+			ScreenAdaptation.height = CoordinateSystem.Flash_Clip_height = CoordinateSystem.Flash_DesignHeight = 480;
 		}
 		else
 		{
 			CoordinateSystem.Unity_Clip_Width = CoordinateSystem.Unity_DesignWidth = 4.80f;
 			CoordinateSystem.Unity_Clip_Height = CoordinateSystem.Unity_DesignHeight = 8;
 			
-			float w2 = 480;
-			CoordinateSystem.Flash_DesignWidth = w2;
-			CoordinateSystem.Flash_Clip_width = w2;
-			ScreenAdaptation.width = w2;
+			ScreenAdaptation.width = CoordinateSystem.Flash_Clip_width = CoordinateSystem.Flash_DesignWidth = 480;
 			
-			float h2 = 800;
-			CoordinateSystem.Flash_DesignHeight = h2;
-			CoordinateSystem.Flash_Clip_height = h2;
-			ScreenAdaptation.height = h2;
+			ScreenAdaptation.height = CoordinateSystem.Flash_Clip_height = CoordinateSystem.Flash_DesignHeight = 800;
 		}
 	}
 	
@@ -370,14 +358,12 @@ public class GameBaseData
 	/// </summary>
 	public int getScoreOflevel(int lev)
 	{
-		int returnStar = (int)levelScoreAry[lev-1];
-		return returnStar;
+		return (int)levelScoreAry[lev-1];
 	}
 	
 	public int getStarOfLevel(int lev)
 	{
-		int returnStar = (int)levelStarAry[lev-1];
-		return returnStar;
+		return (int)levelStarAry[lev-1];
 	}
 	
 	/// <summary>

@@ -559,10 +559,9 @@ public class MainPage : PageInterface
  
 	private void buildBoard(Welrotec.Core.Utils.Array presetBoard = null, bool dontreset = false, ArrayList presetPrizes = null)
 	{
-		var cThis = presetBoard;
-		if (cThis != null)
+		if (presetBoard != null)
 		{
-			cThis.defaultsvalue = 0;
+			presetBoard.defaultsvalue = 0;
 		}
 
 		boardOnStage = new Welrotec.Core.Utils.Array(0, 0, null);
@@ -578,7 +577,7 @@ public class MainPage : PageInterface
 			
 			for (int j = 0; j < boardWidth; j ++)
 			{
-				if (cThis != null && (int)cThis[i, j, null] == 0)
+				if (presetBoard != null && (int)presetBoard[i, j, null] == 0)
 				{
 					newRow.Add(0);
 				}
@@ -591,9 +590,9 @@ public class MainPage : PageInterface
 					depth ++;
 					cBalloon.init();
 					
-					if (cThis != null)
+					if (presetBoard != null)
 					{
-						cBalloon.gotoAndStop( (int)cThis[i, j, null] );
+						cBalloon.gotoAndStop( (int)presetBoard[i, j, null] );
 					}else
 					{
 						cBalloon.gotoAndStop(UnityEngine.Random.Range(0, balloonsOn) + 1);
@@ -604,7 +603,7 @@ public class MainPage : PageInterface
 					cBalloon.stopAnim();
 					cBalloon.x = j * (balloonWidth + margin);
 					
-					if (cThis != null)
+					if (presetBoard != null)
 					{
 						cBalloon.x = cBalloon.x + boostX; 
 					}
@@ -639,7 +638,7 @@ public class MainPage : PageInterface
 
 		if (gamePhase != "levelintro")
 		{
-			spawnPrizes(presetPrizes, cThis);
+			spawnPrizes(presetPrizes, presetBoard);
 		}else
 		{
 			// In the level intro the middle point includes one extra cell: (10*48 + 48)/2 = 264.
@@ -650,15 +649,13 @@ public class MainPage : PageInterface
 	
 	private void spawnPrizes(ArrayList pPrizes = null, Welrotec.Core.Utils.Array fixedB = null)
 	{
-		var cThis = pPrizes;
-		var cB = fixedB;
 		rowRange = prizemax - prizemin;
 		int cRow = 0;
 		for (int i = 0; i < boardWidth; i ++)
 		{
-			if ( cThis != null)
+			if ( pPrizes != null)
 			{
-				cRow = (int)cThis[i];
+				cRow = (int)pPrizes[i];
 			}else
 			{
 				// Random.Range with int arguments excludes the upper end, so rows run from
@@ -678,7 +675,7 @@ public class MainPage : PageInterface
 				newPrize.x = i * (balloonWidth + margin);
 				newPrize.y = cRow * (balloonHeight + margin);
 
-				if ( cB != null)
+				if ( fixedB != null)
 				{
 					newPrize.x = newPrize.x + boostX;
 				} 
@@ -804,9 +801,8 @@ public class MainPage : PageInterface
 	
 	private void highLightBalloon(balloon thisBal)
 	{
-		balloon cBal = thisBal;
-		mouseOverBal = cBal;
-		if (gamePhase == "pick" && !mouseHold && balloonHighlight != cBal)
+		mouseOverBal = thisBal;
+		if (gamePhase == "pick" && !mouseHold && balloonHighlight != thisBal)
 		{
 			for (int i = 0; i < highLightGroup.Count; i ++)
 			{
@@ -814,8 +810,8 @@ public class MainPage : PageInterface
 				cBalloon.stopAnim();
 			}
  
-			balloonHighlight = cBal;
-			ArrayList bList = findMyMates(cBal);
+			balloonHighlight = thisBal;
+			ArrayList bList = findMyMates(thisBal);
 			// Only groups of 2 or more animate, which shows the player they can be popped.
 			if (bList.Count > 1)
 			{
@@ -837,13 +833,12 @@ public class MainPage : PageInterface
 	//-----------------------------------------------
 	private ArrayList findMyMates(balloon balloonClip)
 	{
-		balloon cClip = balloonClip;
 		ArrayList toBeTested = new ArrayList();
-		toBeTested.Add(cClip);
+		toBeTested.Add(balloonClip);
 		ArrayList checkedList = new ArrayList();
 		ArrayList returnList = new ArrayList();
-		returnList.Add(cClip);
-		int targetColour = cClip.myColour;
+		returnList.Add(balloonClip);
+		int targetColour = balloonClip.myColour;
 		// Breadth-first flood fill over same-coloured neighbours. haveChecked stops a balloon
 		// being queued again while it is being expanded, and the list always contains the start
 		// balloon, so a lone balloon gives a count of 1.
@@ -881,30 +876,29 @@ public class MainPage : PageInterface
 
 	private ArrayList getNeighbours(balloon myBalloon)
 	{
-		var cBalloon = myBalloon;
 		var retlist = new ArrayList();
 		
 		// Up, down, left and right only; diagonal balloons never count as mates. Only non-null
 		// balloon results are kept.
-		var cBal = boardOnStage[cBalloon.myRow - 1, cBalloon.myCol, typeof(balloon)] as balloon;
+		var cBal = boardOnStage[myBalloon.myRow - 1, myBalloon.myCol, typeof(balloon)] as balloon;
 		if (cBal != null)
 		{
 			retlist.Add(cBal);
 		}
 
-		var dBal = boardOnStage[cBalloon.myRow + 1, cBalloon.myCol, typeof(balloon)] as balloon;
+		var dBal = boardOnStage[myBalloon.myRow + 1, myBalloon.myCol, typeof(balloon)] as balloon;
 		if (dBal != null)
 		{
 			retlist.Add(dBal);
 		}
 
-		var eBal = boardOnStage[cBalloon.myRow, cBalloon.myCol - 1, typeof(balloon)] as balloon;
+		var eBal = boardOnStage[myBalloon.myRow, myBalloon.myCol - 1, typeof(balloon)] as balloon;
 		if (eBal != null)
 		{
 			retlist.Add(eBal);
 		}
 
-		var fBal = boardOnStage[cBalloon.myRow, cBalloon.myCol + 1, typeof(balloon)] as balloon;
+		var fBal = boardOnStage[myBalloon.myRow, myBalloon.myCol + 1, typeof(balloon)] as balloon;
 		if (fBal != null)
 		{
 			retlist.Add(fBal);
@@ -915,18 +909,16 @@ public class MainPage : PageInterface
 
 	private void cascadePop(ArrayList ctpArray, bool levend = false)
 	{
-		var cThis = ctpArray;
-		var levEnd = levend;
 		cascadeArray = new ArrayList();
 		// Selection by smallest y puts the topmost balloon first and drops duplicates. The
 		// caller's list is emptied as it goes, so highLightGroup is empty once this returns.
-		while (cThis.Count > 0)
+		while (ctpArray.Count > 0)
 		{
 			var lowBal = 9999.0f;
 			var lowBalRef = 0; 
-			for (int j = 0; j < cThis.Count; j ++)
+			for (int j = 0; j < ctpArray.Count; j ++)
 			{
-				balloon hb = cThis[j] as balloon;
+				balloon hb = ctpArray[j] as balloon;
 				if (hb.y < lowBal)
 				{ 
 					lowBal = hb.y;
@@ -937,7 +929,7 @@ public class MainPage : PageInterface
 			var doPush = false;
 			for (int i = 0; i < cascadeArray.Count; i ++)
 			{
-				if (((balloon)cascadeArray[i] == (balloon)cThis[lowBalRef]))
+				if (((balloon)cascadeArray[i] == (balloon)ctpArray[lowBalRef]))
 				{
 					doPush = true;
 				}
@@ -945,15 +937,15 @@ public class MainPage : PageInterface
 			
 			if (!doPush)
 			{
-				cascadeArray.Add(cThis[lowBalRef]);
+				cascadeArray.Add(ctpArray[lowBalRef]);
 			}
 
-			cThis.RemoveAt(lowBalRef);
+			ctpArray.RemoveAt(lowBalRef);
 		}
 
 		// A group of 9 or more counts as a super pop, but not while the board is being cleared at
 		// level end.
-		if (cascadeArray.Count > 8 && !levEnd)
+		if (cascadeArray.Count > 8 && !levend)
 		{
 			showBubble("superpop", 0); 
 			Sound.PlaySound(GameConfig.SpopClip);
@@ -996,7 +988,7 @@ public class MainPage : PageInterface
 		cascadetimer = 0;
 		soundcount = 1;
 		gamePhase = "cascade";
-		if (!levEnd)
+		if (!levend)
 		{
 			flagLevEnd = false;
 		}else
@@ -1179,13 +1171,12 @@ public class MainPage : PageInterface
 
 	private void compressBoard(int targCol)
 	{
-		var cCol = targCol;
 		for (int i = 0; i < boardHeight + 1; i ++)
 		{
 			if (i < boardOnStage.Count)
 			{
-				boardOnStage[i].RemoveAt(cCol); 
-				prizeOnStage[i].RemoveAt(cCol);
+				boardOnStage[i].RemoveAt(targCol); 
+				prizeOnStage[i].RemoveAt(targCol);
 			}
 		}
 
@@ -1312,15 +1303,14 @@ public class MainPage : PageInterface
 	//---------------------------------------------
 	private void popBalloons(ArrayList bToPop)
 	{
-		var cThis = bToPop;
-		for (int i = 0; i < cThis.Count; i ++)
+		for (int i = 0; i < bToPop.Count; i ++)
 		{ 
 			// tempScore is reset only on press and release, so it keeps growing across a whole
 			// cascade: the pops score 2, 4, 6 and so on, and n balloons earn n*(n+1) points in
 			// total (5 balloons give 30).
 			tempScore = tempScore + 2;
 
-			balloon cBalloon = cThis[i] as balloon;
+			balloon cBalloon = bToPop[i] as balloon;
 			if ( cBalloon != null)
 			{
 				//star
