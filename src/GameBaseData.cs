@@ -340,7 +340,7 @@ public class GameBaseData
 	
 	public bool enableLeaderBoard()
 	{
-		return LeaderNum>0? true: false;
+		return LeaderNum>0;
 	}
 	
 	//======================SCORE=======================

@@ -102,8 +102,8 @@ public class SwipePages : AdapteInterface
         }
         // The buttons are disabled at the ends, which keeps curPageNum between 1 and totalPage. An
         // empty pagesLink makes the instantiate below fail.
-        this.prevEnable = ((this.curPageNum > 1) ? true : false);
-        this.nextEnable = ((this.curPageNum < this.totalPage) ? true : false);
+        this.prevEnable = this.curPageNum > 1;
+        this.nextEnable = this.curPageNum < this.totalPage;
         SwipeOne tmpObject = Instantiate(this.pagesLink[this.curPageNum - 1]);
         curentpageObject.addChild(tmpObject, true);
         ReflectionHolder.doReflection(null,tmpObject,null,"Init",null);
