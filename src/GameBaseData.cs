@@ -86,7 +86,7 @@ public class GameBaseData
 	public ArrayList		HintArr;
 	// ScreenMode determines what coordinate system is used in game.
 	// Adjust if game layout will be in Landscape(= 0) or Portrait(= 1) (see more in CoordinateSystem.cs)
-	public int				ScreenMode = 0;
+	public int				ScreenMode = Constant.LANDSCAPE;
 	// Game version
 	public float			GameVersion = 1.01f;
 	// Screen width & height data:

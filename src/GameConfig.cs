@@ -18,12 +18,12 @@ public class GameConfig
 	/// Platform is 0 for web, 1 for Android and 2 for iPhone. The interface casts in GameBaseData
 	/// depend on it.
 	/// </summary>
-	public static int 		Platform = 1;//0==web,1==android,2==iphone
+	public static int 		Platform = Constant.ANDROID;//0==web,1==android,2==iphone
 	/// <summary>
 	/// This is compared with Constant.SAVE_HIGHMODE to choose between high-score saves and
 	/// per-level saves.
 	/// </summary>
-	public static int 		SaveServiceType = 1;
+	public static int 		SaveServiceType = Constant.SAVE_HIGHMODE;
 	
 	public static int 		GEMNUM;
 	public static int 		ButtonClip = 1;

@@ -1688,7 +1688,7 @@ public class MainPage : PageInterface
 			Hashtable timerParaHashTable = new Hashtable();
 			timerParaHashTable.Add("timer", newTimer);
 			paraHashTable.Add("completePara", timerParaHashTable);
-			newTimer.init(1, 0.2f * cController , 1, paraHashTable);
+			newTimer.init(Welrotec.Core.Utils.Timer.TYPE_REPEAT, 0.2f * cController , 1, paraHashTable);
 			newTimer.addEventListener(TimerEvent.TIMER_COMPLETE, new DataEventHandlerFunction(popBonus));
 
 			newTimer.start(0);

@@ -113,7 +113,7 @@ public class MultMsgTip : DisplayObjectContainer
         addChild(timer, true);
 		// Every show or hide animation shares this one timer and reads its Percent, and the
 		// easetype is set before each start.
-		timer.init(2,0.4f,10000,null);
+		timer.init(Timer.TYPE_TWEEN,0.4f,10000,null);
 		timer.addEventListener(TimerEvent.TIMER,UpdateFrame);
 		timer.addEventListener(TimerEvent.TIMER_COMPLETE,FrameCompleted);
         // Frame 2 is chosen because it does not call Show, so init goes straight to the hidden

@@ -101,12 +101,12 @@ public class Popup : WindowsBase {
                 ObjAry.Add(tmpTop);
             }
         }
-        // Centres the stack. x moves left by 110, which is half of window_width 220, and y moves
+        // Centres the stack. x moves left by half of window_width, and y moves
         // up by half the total height rounded up. Example: a total of 151 shifts by 76.
         for (int i = 0; i < ObjAry.Count; i++)
         {
             DisplayObject tmpDisplayObject = ObjAry[i] as DisplayObject;
-            tmpDisplayObject.x = (tmpDisplayObject.x - 110);
+            tmpDisplayObject.x = (tmpDisplayObject.x - window_width / 2);
             tmpDisplayObject.y = tmpDisplayObject.y - Mathf.Ceil(init_y / 2);
         }
         this.easetype = Welrotec.Core.Display.Sprite.EaseType.easeOutBack;

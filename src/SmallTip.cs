@@ -58,7 +58,7 @@ public class SmallTip : DisplayObjectContainer {
         }
 		timer = stage.GetObject().gameObject.AddComponent<Timer>();
         addChild(timer, true);
-		timer.init(2,0.5f,10000,null);
+		timer.init(Timer.TYPE_TWEEN,0.5f,10000,null);
 		timer.addEventListener(TimerEvent.TIMER,UpdateFrame);
 		timer.addEventListener(TimerEvent.TIMER_COMPLETE,FrameCompleted);
         

@@ -40,7 +40,7 @@ namespace Welrotec.Core.Window
 			{
 				DimissTime = stage.GetObject().gameObject.AddComponent<Timer>();
 				addChild(DimissTime,true);
-				DimissTime.init(2, 1.3f, 1, null);
+				DimissTime.init(Timer.TYPE_TWEEN, 1.3f, 1, null);
 			}
             ImageText tipText = stage.GetInstantiateObject("Font") as ImageText;
             Text.addChild(tipText, true);
