@@ -1372,7 +1372,7 @@ public class MainPage : PageInterface
 	
 	private int bOnBoard()
 	{
-		int cController = 0;
+		int balloonCount = 0;
 		for (int i = 0; i < boardOnStage.Count; i ++)
 		{
 			for (int j = 0; j < boardOnStage[i].Count; j ++)
@@ -1380,12 +1380,12 @@ public class MainPage : PageInterface
 				var cTile = boardOnStage[i, j, null];
 				if (cTile is balloon)
 				{
-					cController++;
+					balloonCount++;
 				}
 			}
 		}
 		
-		return cController;
+		return balloonCount;
 	}
 
 	private bool checkMoves()
@@ -1678,9 +1678,9 @@ public class MainPage : PageInterface
 		print ("closePerfecthandle");
 		// 25 timers fire with delays from 4.8 s down to 0 s in steps of 0.2 s. Each pays 6 to 11
 		// points, 150 to 275 in total, and the last one starts the next level.
-		int cController = 25;
-		_bonusCount = cController;
-		while (cController -- > 0)
+		int timerCount = 25;
+		_bonusCount = timerCount;
+		while (timerCount -- > 0)
 		{
 			Welrotec.Core.Utils.Timer newTimer = stage.GetObject().gameObject.AddComponent<Welrotec.Core.Utils.Timer>();
 			addChild(newTimer, true);
@@ -1688,7 +1688,7 @@ public class MainPage : PageInterface
 			Hashtable timerParaHashTable = new Hashtable();
 			timerParaHashTable.Add("timer", newTimer);
 			paraHashTable.Add("completePara", timerParaHashTable);
-			newTimer.init(Welrotec.Core.Utils.Timer.TYPE_REPEAT, 0.2f * cController , 1, paraHashTable);
+			newTimer.init(Welrotec.Core.Utils.Timer.TYPE_REPEAT, 0.2f * timerCount , 1, paraHashTable);
 			newTimer.addEventListener(TimerEvent.TIMER_COMPLETE, new DataEventHandlerFunction(popBonus));
 
 			newTimer.start(0);

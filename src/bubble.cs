@@ -18,8 +18,8 @@ public class bubble : DisplayObjectContainer {
 	private DisplayObjectContainer txt;
 	private float dx = 1;
 	private float dy = -2;
-	private Single bianMin = 50;
-	private Single bianMax = 350;
+	private float bianMin = 50;
+	private float bianMax = 350;
 	public bubble() {
 		
 	}
@@ -83,17 +83,17 @@ public class bubble : DisplayObjectContainer {
 		}
 		else if(type == "superpop")
 		{
-			DisplayObject txt8 = UnityEngine.Object.Instantiate(superPop_link);
-			addChild(txt8);
-			txt8.x = 0;
-			txt8.y = 0;
+			DisplayObject superPopObject = UnityEngine.Object.Instantiate(superPop_link);
+			addChild(superPopObject);
+			superPopObject.x = 0;
+			superPopObject.y = 0;
 		}
 		else if(type == "complete")
 		{
-			DisplayObject txt9 = UnityEngine.Object.Instantiate(Completed_link);
-			addChild(txt9);
-			txt9.x = 0;
-			txt9.y = 0;
+			DisplayObject completedObject = UnityEngine.Object.Instantiate(Completed_link);
+			addChild(completedObject);
+			completedObject.x = 0;
+			completedObject.y = 0;
 		}
 	}
 	
